@@ -24,7 +24,7 @@ namespace SystemAPI
         /// characters back.
         /// </summary>
         [System.Runtime.InteropServices.DllImport("9300CE_SYS.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-        public static extern int GetAPIVersion(char[] lpApiver);
+        public static extern int GetAPIVersion([System.Runtime.InteropServices.In, System.Runtime.InteropServices.Out] char[] lpApiver);
 
         //Get the UUID value of a software image from HAL 
         [System.Runtime.InteropServices.DllImport("9300CE_SYS.dll")]
