@@ -424,7 +424,7 @@ namespace SystemAPI
         public static extern int GetButtonAssignment(
                 int ButtonID,
                 ref int pKeyCode,
-                char[] pProgram);
+                [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Out] char[] pProgram);
 
         /// <summary>
         /// Advanced form of button assignment that takes numeric IDs instead of a program path, so
