@@ -20,11 +20,13 @@
 // the device's identity
 #define WIFI_MAC		0x0040F2A1B2C3ULL
 #define BT_ADDRESS		"00:40:F2:D4:E5:F6"
-#define MCU_INFO		"MCU 1.07"
+#define MCU_INFO		"V1.07"
 #define API_VERSION		"1.2"
 #define SDK_VERSION		342
+#define SERIAL_NUMBER	"SN0000123"
 static const uint8_t HAL_UUID[16] = { 0x3c, 0x1e, 0x52, 0x7a, 0x91, 0x0d, 0x4b, 0x6e, 0xa8, 0x25, 0x11, 0xf0, 0x6d, 0x42, 0x9b, 0x07 };
-static const char *const SYSINFO_TEXTS[] = { "Handheld", "WLAN BT", "SN0000123", "PCBA0045", "Stand-in", "20260101.120000", "Windows CE 6.0", "BL 1.00", "" };
+// SYSINFO's DevDesc, DevCFG, SerialNumReadOnly, SerialNumPCBA, Manufactory, ManuDate, OsVer, BootloaderVer, IMEI
+static const char *const SYSINFO_TEXTS[] = { "Handheld", "WLAN BT", SERIAL_NUMBER, "PCBA0045", "Stand-in", "20260101.120000", "Windows CE 6.0", "BL 1.00", "" };
 
 // the native layouts of DataType.DataStruct
 typedef struct { int32_t size; uint8_t buffer[120]; int32_t offset; } CRYPT;
@@ -162,7 +164,7 @@ static void read_surroundings(void)
 // identity and system
 
 static uint16_t devname[256];
-static char serial[16] = "SN0000123", loaderkey[64];
+static char serial[16] = SERIAL_NUMBER, loaderkey[64];
 
 int GetMCUInfo(char *Mcuinfo)
 {
