@@ -262,8 +262,8 @@ int SetInitLoaderBind(const char *pKEYBIND)
 
 // backlight
 
-static const BKLCTL BKLCTL_DEFAULT = { 30, 5, 60, 8, 1, 1, 1, 1 };
-static BKLCTL backlight = { 30, 5, 60, 8, 1, 1, 1, 1 };
+#define BKLCTL_DEFAULT	{ 30, 5, 60, 8, 1, 1, 1, 1 }
+static BKLCTL backlight = BKLCTL_DEFAULT;
 static uint8_t backlight_on = 1;
 
 static int valid_level(uint32_t level)
@@ -315,7 +315,7 @@ int SetBacklightMin(void)
 
 int SetBacklightDefault(void)
 {
-	backlight = BKLCTL_DEFAULT;
+	backlight = (BKLCTL)BKLCTL_DEFAULT;
 	return ALLNOERROR;
 }
 
