@@ -694,16 +694,16 @@ static long copy_file(const char *from, const char *to)
 	return fclose(out) ? -1 : total;
 }
 
-int StartBrowse(int32_t serviceInfo, const char *argetPath)
+int StartBrowse(int32_t serviceInfo, const char *targetPath)
 {
 	PEER *peer;
 	struct stat st;
 	int rc = connected_service(serviceInfo, &peer);
 	if (rc)
 		return rc;
-	while (*argetPath == '/')
-		argetPath++;
-	snprintf(browse_remote, sizeof browse_remote, "%s%s", *argetPath ? "/" : "", argetPath);
+	while (*targetPath == '/')
+		targetPath++;
+	snprintf(browse_remote, sizeof browse_remote, "%s%s", *targetPath ? "/" : "", targetPath);
 	for (size_t n = strlen(browse_remote); n > 0 && browse_remote[n - 1] == '/'; n--)
 		browse_remote[n - 1] = 0;
 	snprintf(browse_local, sizeof browse_local, "%s%s", peer->folder, browse_remote);

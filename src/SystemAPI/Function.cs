@@ -354,7 +354,7 @@ namespace SystemAPI
         //D1.FTP BrowseStart
         [System.Runtime.InteropServices.DllImport("9300CE_SYS.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         public static extern int StartBrowse(int serviceInfo,
-                                             byte[] argetPath);
+                                             byte[] targetPath);
 
         //This function gets the service type of the given service_info pointer from the device information structure.
         [System.Runtime.InteropServices.DllImport("9300CE_SYS.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
