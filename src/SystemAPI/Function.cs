@@ -351,7 +351,7 @@ namespace SystemAPI
                 int serviceInfo,
                 ref int status);
 
-        //D1.FTP BrowseStart
+        //FTP BrowseStart
         [System.Runtime.InteropServices.DllImport("9300CE_SYS.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         public static extern int StartBrowse(int serviceInfo,
                                              byte[] targetPath);
@@ -365,7 +365,7 @@ namespace SystemAPI
         public static extern int PutFile(int serviceInfo, byte[] filePath,
                                          IntPtr progressBar);
 
-        //D2.FTP GetNextFile
+        //FTP GetNextFile
         [System.Runtime.InteropServices.DllImport("9300CE_SYS.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         public static extern int GetNextFile(int serviceInfo,
                                              ref DataType.DataStruct.FTP_FILE_INFO fileInfo);
@@ -544,7 +544,6 @@ namespace SystemAPI
         [System.Runtime.InteropServices.DllImport("9300CE_SYS.dll", CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         public static extern int SetGlobalSettings(byte[] gcfg);
 
-        // D2.WLANConfigMan
         #region Configuration Status
 
         //Get Current Status
