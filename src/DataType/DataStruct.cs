@@ -371,13 +371,12 @@ namespace DataType
 
             /// <summary>
             /// The parameter only gives the struct a constructor that fills the arrays. configs
-            /// gets 20 entries because TXPOWER_20 is 20. The third-party and global arrays get one
-            /// entry each, and numConfigs starts at 0.
+            /// gets 20 entries, the third-party and global arrays one each, and numConfigs starts at 0.
             /// </summary>
             public SDC_ALL(int x)
             {
                this.numConfigs = 0;
-               this.configs = new DataStruct.SDCConfig[TXPOWER_20];
+               this.configs = new DataStruct.SDCConfig[20];
                this.configThirdParty = new DataStruct.SDC3rdPartyConfig[1];
                this.configGlobal = new DataStruct.SDCGlobalConfig[1];
                // Only configGlobal[0] receives its reserved arrays. They are sized to the
